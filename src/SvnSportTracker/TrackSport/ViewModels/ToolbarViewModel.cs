@@ -2,7 +2,6 @@ namespace Core.TrackSport.ViewModels
 {
    using System;
    using System.Diagnostics;
-   using Core.WpfUtil.ViewModels;
    using Core.TrackSport.Repository;
    using Microsoft.Win32;
    using Caliburn.Micro;
@@ -66,7 +65,7 @@ namespace Core.TrackSport.ViewModels
       {
          var wm = new WindowManager();
 
-         LicenseEditViewModel vm = new LicenseEditViewModel();
+         LicenseViewModel vm = new LicenseViewModel();
             
          wm.ShowDialogAsync(vm);
       }

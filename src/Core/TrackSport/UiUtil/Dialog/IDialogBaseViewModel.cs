@@ -1,0 +1,6 @@
+namespace Core.TrackSport.UiUtil.Dialog
+{
+    public interface IDialogBaseViewModel
+    {
+    }
+}

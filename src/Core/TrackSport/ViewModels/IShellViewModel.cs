@@ -1,0 +1,7 @@
+namespace Core.TrackSport.ViewModels
+{
+    public interface IShellViewModel
+    {
+        void ShowFileNameInTitle(string fileName);
+    }
+}
