@@ -118,6 +118,26 @@ namespace TrackSport.Tests
         }
 
         [Fact]
+        public void EditDialogFiguresComeFromDistanceAndMinutesDotSeconds()
+        {
+            var model = new TrackEditViewModel(new ObservableCollection<Track>());
+            model.Distance = 21.33;
+            model.Duration = 89.21;
+
+            Assert.Equal(14.32, model.AvgSpeed);
+            Assert.Equal("04:11", model.AvgSpeedMinPrKm);
+            var track = NewTrack(0, 89.21, 21.33);
+            Assert.Equal((model.AvgSpeed, model.AvgSpeedMinPrKm), (track.AvgSpeed, track.AvgSpeedMinPrKm));
+
+            Assert.False(model.CanSaveTrack);
+            var raised = new List<string>();
+            model.PropertyChanged += (sender, e) => raised.Add(e.PropertyName);
+            model.SelectedActivity = "Løb";
+            Assert.True(model.CanSaveTrack);
+            Assert.Contains("CanSaveTrack", raised);
+        }
+
+        [Fact]
         public void StatisticsCountTotalAndAverageTheShownTracks()
         {
             var model = new StatisticViewModel(new ObservableCollection<Track> { NewTrack(0, 30, 5), NewTrack(1, 50, 10) });

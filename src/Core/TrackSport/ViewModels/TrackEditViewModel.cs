@@ -129,6 +129,7 @@ namespace Core.TrackSport.ViewModels
             {
                 selectedActivity = value;
                 NotifyOfPropertyChange(() => SelectedActivity);
+                NotifyOfPropertyChange(() => CanSaveTrack);
             }
         }
 
@@ -181,7 +182,7 @@ namespace Core.TrackSport.ViewModels
                 {
                     int minute = (int) this.Duration;
 
-                    int sec = (int)((this.Duration - minute) * 100);
+                    int sec = (int)Math.Round((this.Duration - minute) * 100);
 
                     double avgSpeed = Math.Round((3600 * this.Distance) / (minute * 60 + sec), 2);
                     return avgSpeed;
@@ -203,7 +204,7 @@ namespace Core.TrackSport.ViewModels
                 {
                     int minute = (int)this.Duration;
 
-                    int sec = (int)((this.Duration - minute) * 100);
+                    int sec = (int)Math.Round((this.Duration - minute) * 100);
 
                     TimeSpan totalTimeSpend = new TimeSpan(0, minute, sec);
                     var pace = Calc.CalcPace(this.Distance, totalTimeSpend.TotalSeconds).ToString().Substring(3);

@@ -111,7 +111,7 @@ namespace Core.TrackSport.ViewModels
             if (this.Distance > 0 & this.Duration > 0)
             {
                int d = (int)this.Duration;
-               int h = (int)((this.Duration - d) * 100);
+               int h = (int)Math.Round((this.Duration - d) * 100);
                TimeSpan ts = new TimeSpan(0, d, h);
 
                return this.calcTrack.CalcPace(this.Distance, ts.TotalSeconds).ToString().Substring(3);
