@@ -6,7 +6,7 @@ namespace TrackSport
 
    public partial class App : Application
    {
-      private void OnStartup(object sender, StartupEventArgs e)
+      private void ApplicationStartup(object sender, StartupEventArgs e)
       {
          // Keeps "89." as typed in a box that updates its number as the user types.
          FrameworkCompatibilityPreferences.KeepTextBoxDisplaySynchronizedWithTextProperty = false;
