@@ -110,10 +110,11 @@ namespace TrackSport.Tests
             edit.SetSelectedTrack(track);
             edit.Distance = 12;
             edit.Note = "Blæst";
+            edit.GpsTrackFile = "tur.gpx";
 
             edit.SaveTrack();
 
-            Assert.Equal((4, 12.0, "Blæst", "Ny tur"), (tracks.Count, track.Distance, track.Note, track.Name));
+            Assert.Equal((4, 12.0, "Blæst", "tur.gpx", "Ny tur"), (tracks.Count, track.Distance, track.Note, track.GpsTrackFile, track.Name));
             Assert.Contains("AvgSpeed", raised);
         }
 

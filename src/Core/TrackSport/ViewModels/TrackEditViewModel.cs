@@ -333,6 +333,7 @@ namespace Core.TrackSport.ViewModels
             this.selectedTrack.Weblink = this.Weblink;
             this.selectedTrack.Weblink2 = this.Weblink2;
             this.selectedTrack.Weblink3 = this.Weblink3;
+            this.selectedTrack.GpsTrackFile = this.GpsTrackFile;
             this.selectedTrack.Placement = this.Placement;
         }
 

@@ -3,7 +3,9 @@ namespace Core.TrackSport.Views
    using System.Globalization;
    using System.Windows;
    using System.Windows.Controls;
+   using System.Windows.Input;
    using System.Windows.Media;
+   using Core.TrackSport.ViewModels;
 
    public partial class TrackListView : UserControl
    {
@@ -11,6 +13,17 @@ namespace Core.TrackSport.Views
       {
          this.Language = System.Windows.Markup.XmlLanguage.GetLanguage(CultureInfo.CurrentCulture.IetfLanguageTag);
          InitializeComponent();
+      }
+
+      private void TracksMouseDoubleClick(object sender, MouseButtonEventArgs e)
+      {
+         ((TrackListViewModel)this.DataContext).DoubleClick();
+      }
+
+      // The grid handles Enter itself, so its key press is taken on the way in.
+      private async void TracksPreviewKeyDown(object sender, KeyEventArgs e)
+      {
+         await ((TrackListViewModel)this.DataContext).AKeyWasPressedAsync(e);
       }
 
       private void PrintTracks(object sender, RoutedEventArgs e)
