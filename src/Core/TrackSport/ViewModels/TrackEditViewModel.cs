@@ -353,8 +353,7 @@ namespace Core.TrackSport.ViewModels
         {
             try
             {
-                this.selectedTrack.Weblink = this.Weblink;
-                Process.Start(new ProcessStartInfo { FileName = this.selectedTrack.Weblink, UseShellExecute = true });
+                Process.Start(new ProcessStartInfo { FileName = this.Weblink, UseShellExecute = true });
             }
             catch (Exception)
             {
@@ -371,8 +370,7 @@ namespace Core.TrackSport.ViewModels
         {
             try
             {
-                this.selectedTrack.Weblink2 = this.Weblink2;
-                Process.Start(new ProcessStartInfo { FileName = this.selectedTrack.Weblink2, UseShellExecute = true });
+                Process.Start(new ProcessStartInfo { FileName = this.Weblink2, UseShellExecute = true });
             }
             catch (Exception)
             {
@@ -389,8 +387,7 @@ namespace Core.TrackSport.ViewModels
         {
             try
             {
-                this.selectedTrack.Weblink3 = this.Weblink3;
-                Process.Start(new ProcessStartInfo { FileName = this.selectedTrack.Weblink3, UseShellExecute = true });
+                Process.Start(new ProcessStartInfo { FileName = this.Weblink3, UseShellExecute = true });
             }
             catch (Exception)
             {
