@@ -69,6 +69,10 @@ namespace Core.TrackSport.ViewModels
         { 
             this.Tracks.Clear();
             this.Tracks = this.trackDb.LoadTracks(fileName);
+            if (searchFilter != null)
+            {
+                FilterData();
+            }
             NotifyOfPropertyChange(() => this.Tracks);
             await this.UpdateStatusBarAsync(Resources.StatusBarMessageLoadTracks);
             shellViewModel.ShowFileNameInTitle(fileName);
