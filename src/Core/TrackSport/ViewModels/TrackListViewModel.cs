@@ -346,6 +346,7 @@ namespace Core.TrackSport.ViewModels
         {
             var model = new CompareTimeViewModel(MakeCollectionWithSelectedTracks(), trackDb);
             windowManager.ShowDialogAsync(model);
+            trackDb.StoreTracks(Tracks);
         }
     }
 }
