@@ -50,7 +50,7 @@ namespace Core.TrackSport.ViewModels
             trackDb = new TrackRepository();
 
             string savedDbfileName = Registry.ReadKeyValueFromRegistry("TrackSport", "LastSavedDb");
-            if (savedDbfileName != "")
+            if (savedDbfileName != "" && File.Exists(savedDbfileName))
             {
                 shellViewModel.ShowFileNameInTitle(savedDbfileName);
                 this.Tracks = trackDb.LoadTracks(savedDbfileName);
