@@ -143,10 +143,10 @@ namespace Core.TrackSport.ViewModels
         public void FilterData()
         {
             filteredView = CollectionViewSource.GetDefaultView(Tracks);
-            filteredView.Filter = CustomerFilter;
+            filteredView.Filter = TrackFilter;
         }
 
-        private bool CustomerFilter(object item)
+        private bool TrackFilter(object item)
         {
             Track track = item as Track;
 
