@@ -110,9 +110,9 @@ namespace Core.TrackSport.ViewModels
          {
             if (this.Distance > 0 & this.Duration > 0)
             {
-               int d = (int)this.Duration;
-               int h = (int)Math.Round((this.Duration - d) * 100);
-               TimeSpan ts = new TimeSpan(0, d, h);
+               int minute = (int)this.Duration;
+               int sec = (int)Math.Round((this.Duration - minute) * 100);
+               TimeSpan ts = new TimeSpan(0, minute, sec);
 
                return this.calcTrack.CalcPace(this.Distance, ts.TotalSeconds).ToString().Substring(3);
             }
