@@ -184,8 +184,7 @@ namespace Core.TrackSport.ViewModels
 
                     int sec = (int)Math.Round((this.Duration - minute) * 100);
 
-                    double avgSpeed = Math.Round((3600 * this.Distance) / (minute * 60 + sec), 2);
-                    return avgSpeed;
+                    return Math.Round((3600 * this.Distance) / (minute * 60 + sec), 2);
                 }
                 return null;
             }
@@ -207,8 +206,7 @@ namespace Core.TrackSport.ViewModels
                     int sec = (int)Math.Round((this.Duration - minute) * 100);
 
                     TimeSpan totalTimeSpend = new TimeSpan(0, minute, sec);
-                    var pace = Calc.CalcPace(this.Distance, totalTimeSpend.TotalSeconds).ToString().Substring(3);
-                    return pace;
+                    return Calc.CalcPace(this.Distance, totalTimeSpend.TotalSeconds).ToString().Substring(3);
                 }
                 return null;
             }
